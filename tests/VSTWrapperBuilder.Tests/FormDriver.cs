@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VSTWrapperBuilder.Tests
+{
+    /// <summary>
+    /// Drives the real form as a user would: shows it, calls its handlers and answers each
+    /// message box it opens, keeping the boxes' texts.
+    /// </summary>
+    sealed class FormDriver : IDisposable
+    {
+        public readonly VSTWrapperBuilder Form = new VSTWrapperBuilder();
+        public readonly List<string> Boxes = new List<string>();
+        public DialogResult Answer = DialogResult.OK;
+        private readonly Timer timer = new Timer { Interval = 50 };
+
+        public FormDriver()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (box == Form || !box.Visible) continue;
+                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Boxes.Add(text != null ? (string)text.GetValue(box) : box.Text);
+                    box.DialogResult = Answer;
+                }
+            };
+            timer.Start();
+            Form.Show();
+            Application.DoEvents();
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            return typeof(VSTWrapperBuilder).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);
+        }
+
+        public T Field<T>(string name)
+        {
+            return (T)typeof(VSTWrapperBuilder).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            Form.Close();
+            Form.Dispose();
+        }
+    }
+}
