@@ -22,6 +22,8 @@ namespace VSTWrapperBuilder.Tests
 
         public FormDriver()
         {
+            // As the README starts it: from the folder that holds rules.cfg and the stand-ins.
+            Environment.CurrentDirectory = VSTWrapperBuilder.AppPath;
             timer.Tick += (s, e) =>
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
@@ -40,6 +42,22 @@ namespace VSTWrapperBuilder.Tests
         public object Call(string method, params object[] args)
         {
             return typeof(VSTWrapperBuilder).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);
+        }
+
+        /// <summary>
+        /// Scans the file as "VST Plugin:" does once it is picked, and waits for the grid.
+        /// </summary>
+        public AdvancedList<VSTPlugin> Scan(string file)
+        {
+            var grid = Field<DataGridView>("dataGridView1");
+            Call("ScanVSTPlugin", file);
+            for (int i = 0; i < 400 && grid.DataSource == null; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.NotNull(grid.DataSource);
+            return Form.Plugins;
         }
 
         public T Field<T>(string name)
