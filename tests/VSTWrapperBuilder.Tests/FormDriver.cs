@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -58,6 +59,36 @@ namespace VSTWrapperBuilder.Tests
             }
             Assert.NotNull(grid.DataSource);
             return Form.Plugins;
+        }
+
+        /// <summary>
+        /// Builds the scanned list into the folder, as "Build" does, and gives the boxes it showed.
+        /// </summary>
+        public List<string> Build(string destination)
+        {
+            Field<TextBox>("tbDestFolder").Text = destination;
+            Boxes.Clear();
+            Call("button1_Click", null, EventArgs.Empty);
+            return Boxes;
+        }
+
+        /// <summary>
+        /// A wrapper's SHELL string, read back through the form's own GetStringResource.
+        /// </summary>
+        public string Read(string wrapper, string key)
+        {
+            IntPtr module = VSTWrapperBuilder.LoadLibrary(wrapper);
+            Assert.NotEqual(IntPtr.Zero, module);
+            string value = (string)Call("GetStringResource", module, "SHELL", key);
+            VSTWrapperBuilder.FreeLibrary(module);
+            return value;
+        }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            return folder;
         }
 
         public T Field<T>(string name)
