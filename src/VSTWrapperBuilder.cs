@@ -303,8 +303,10 @@ namespace VSTWrapperBuilder
                 category =  shellname+ "\\" + category + "\\" + container.getFolder(shell,p.Name);  
                 
 
-                // remove '/' in name to avoid problems with directories
+                // replace '/', '\' and the other characters a file name may not hold, to avoid
+                // problems with directories
                 var name = p.Name.Replace("/", "-"); 
+                foreach (char c in "\\:*?\"<>|") name = name.Replace(c, '-');
 
 
                 // Instruments are written flat into destPath. Effects go to
@@ -581,6 +583,9 @@ namespace VSTWrapperBuilder
                     }
 
                 }
+                // The plugin may keep the callback and call it from any dispatcher call above, so
+                // the delegate must not be collected before them.
+                GC.KeepAlive(audioMaster);
             }
             finally
             {
@@ -605,6 +610,8 @@ namespace VSTWrapperBuilder
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             // Only the designer's columns are shown, each bound by DataPropertyName.
             dataGridView1.AutoGenerateColumns = false;
             dataGridView1.DataSource = Plugins;
