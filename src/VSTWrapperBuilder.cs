@@ -52,7 +52,7 @@ namespace VSTWrapperBuilder
         public IntPtr AudioMaster(ref VstSdk.AEffect effect, int opcode, int index, IntPtr value, IntPtr ptr, float opt)
         {
             Console.WriteLine("AudioMaster opcode:"+opcode);
-            IntPtr ret = (IntPtr)0;
+            IntPtr ret = IntPtr.Zero;
             switch (opcode)
             {
                 case VstSdk.audioMasterVersion:
@@ -135,9 +135,7 @@ namespace VSTWrapperBuilder
 
                         // The length drops the one trailing zero byte that InjectStringResource
                         // appends, so a value read back equals the value written.
-                        string ch = System.Text.Encoding.ASCII.GetString(data, 0, (int)dwSize - 1);
-
-                        return ch;
+                        return System.Text.Encoding.ASCII.GetString(data, 0, (int)dwSize - 1);
                     }
                     else FreeResource(g);
                 }
@@ -228,8 +226,7 @@ namespace VSTWrapperBuilder
             get
             {
                 string filepath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                string dir = Path.GetDirectoryName(filepath);
-                return dir;
+                return Path.GetDirectoryName(filepath);
             }
         }
 
@@ -331,8 +328,7 @@ namespace VSTWrapperBuilder
 
                 // These keys are the ones RelocateVSTPlugin reads back. The path is stored in full
                 // so it does not depend on the working directory.
-                var pname = p.Name;
-                InjectStringResource(hupdate, "SHELL", "IDS_PLUG_NAME",pname);
+                InjectStringResource(hupdate, "SHELL", "IDS_PLUG_NAME",p.Name);
                 // Uid is written as unsigned decimal text.
                 InjectStringResource(hupdate, "SHELL", "IDS_PLUG_ID", p.Uid.ToString());
                 InjectStringResource(hupdate, "SHELL", "IDS_PLUG_PATH", Path.GetFullPath(p.Path));
@@ -448,8 +444,7 @@ namespace VSTWrapperBuilder
             // "AB" is returned. The buffer must contain a zero.
             int i = 0;
             while (data[i++] != 0) ;
-            string s = System.Text.Encoding.ASCII.GetString(data, 0, i - 1);
-            return s;
+            return System.Text.Encoding.ASCII.GetString(data, 0, i - 1);
         }
 
         /// <summary>
@@ -484,15 +479,13 @@ namespace VSTWrapperBuilder
 
                 PVSTMAIN pMain = (PVSTMAIN)Marshal.GetDelegateForFunctionPointer(pAddressOfFunctionToCall, typeof(PVSTMAIN));
                 VstSdk.audioMasterCallback audioMaster = new VstSdk.audioMasterCallback(AudioMaster);
-                IntPtr pluginptr = IntPtr.Zero;
-
-                pluginptr = pMain(audioMaster);
+                IntPtr pluginptr = pMain(audioMaster);
                 if (pluginptr != IntPtr.Zero)
                 {
                     VstSdk.AEffectWrapper wrapper=new VstSdk.AEffectWrapper();
                     wrapper.aeffect =(VstSdk.AEffect) Marshal.PtrToStructure(pluginptr, typeof(VstSdk.AEffect));
 
-                    IntPtr vstVersion = wrapper.Dispatch(VstSdk.effGetVstVersion, 0, (IntPtr)0, IntPtr.Zero, 0);
+                    IntPtr vstVersion = wrapper.Dispatch(VstSdk.effGetVstVersion, 0, IntPtr.Zero, IntPtr.Zero, 0);
 
                     if (wrapper.aeffect.magic != VstSdk.VST_MAGIC)
                     {
@@ -500,7 +493,7 @@ namespace VSTWrapperBuilder
                         return;
                     }
 
-                    IntPtr category = wrapper.Dispatch(VstSdk.effGetPlugCategory, 0, (IntPtr)0, IntPtr.Zero, 0);
+                    IntPtr category = wrapper.Dispatch(VstSdk.effGetPlugCategory, 0, IntPtr.Zero, IntPtr.Zero, 0);
 
                     string pluginName;
                     // The buffer starts as all zeros, so a name the plugin never writes reads as
@@ -514,21 +507,21 @@ namespace VSTWrapperBuilder
                         // returns its id. An id of 0 ends the enumeration.
                         while (true)
                         {
-                            IntPtr uid = (IntPtr)0;
+                            IntPtr uid = IntPtr.Zero;
                             IntPtr n = IntPtr.Zero;
                             unsafe
                             {
                                 fixed (byte* inp = &name[0])
                                 {
                                     n = new IntPtr(inp);
-                                    uid = wrapper.Dispatch(VstSdk.effShellGetNextPlugin, 0, (IntPtr)0, n, 0);
+                                    uid = wrapper.Dispatch(VstSdk.effShellGetNextPlugin, 0, IntPtr.Zero, n, 0);
                                     // The AEffect was copied by value, so it is read again after
                                     // each call; numInputs and numOutputs then describe the
                                     // sub-plugin just returned, not the shell.
                                     wrapper.aeffect = (VstSdk.AEffect)Marshal.PtrToStructure(pluginptr, typeof(VstSdk.AEffect));
                                 }
                             }
-                            if (uid == (IntPtr)0) break;
+                            if (uid == IntPtr.Zero) break;
 
                             pluginName = ByteBufferToString(name);
 
@@ -557,7 +550,7 @@ namespace VSTWrapperBuilder
                             fixed (byte* inp = &name[0])
                             {
                                 n = new IntPtr(inp);
-                                wrapper.Dispatch(VstSdk.effGetEffectName, 0, (IntPtr)0, n, 0f);
+                                wrapper.Dispatch(VstSdk.effGetEffectName, 0, IntPtr.Zero, n, 0f);
                             }
                         }
                         pluginName = ByteBufferToString(name);
@@ -604,7 +597,7 @@ namespace VSTWrapperBuilder
                 // while the worker fills it.
                 dataGridView1.DataSource = null;
                 plugins.Clear();
-                backgroundWorker1.RunWorkerAsync((object)path);
+                backgroundWorker1.RunWorkerAsync(path);
             }
         }
 
