@@ -100,7 +100,7 @@ namespace VSTWrapperBuilder
         [DllImport("Kernel32.dll", SetLastError = true)]
         private static extern IntPtr FindResourceEx(IntPtr hModule, string lpType, string lpName, UInt16 wLanguage);
         [DllImport("Kernel32.dll", SetLastError = true)]
-        private static extern int FormatMessage(int dwFlags, Int32 lpSource, Int32 dwMEssageId, Int32 dwLanguageId, System.Text.StringBuilder lpBuffer, int nSize, Int32 Arguments);
+        private static extern int FormatMessage(int dwFlags, Int32 lpSource, Int32 dwMessageId, Int32 dwLanguageId, System.Text.StringBuilder lpBuffer, int nSize, Int32 Arguments);
         [DllImport("Kernel32.dll", SetLastError = true)]
         private static extern IntPtr LockResource(IntPtr hResData);
         [DllImport("Kernel32.dll", SetLastError = true)]
@@ -177,12 +177,12 @@ namespace VSTWrapperBuilder
                 if (name != null)
                 {
                     string fullpath=Path.GetFullPath(pluginPath);
-                    string file1=Path.GetFileName(path);
-                    string file2=Path.GetFileName(fullpath);
+                    string storedFile=Path.GetFileName(path);
+                    string selectedFile=Path.GetFileName(fullpath);
 
                     // Wrappers match on file name alone. A wrapper storing C:\Old\Shell.dll is
                     // repointed when D:\New\Shell.dll is selected, because both end in Shell.dll.
-                    if (file1 == file2)
+                    if (storedFile == selectedFile)
                     {
                         CurrentRelocateCount++;
                         if (!countonly)
